@@ -265,7 +265,7 @@ namespace datalogger
                                                 }
                                                 this.config_utcx_time_update();
                                                 byte[] array = new byte[192];
-                                                fixed (byte* ptr = &this.usb_class.s_hid_config.buf.FixedElementField)
+                                                fixed (byte* ptr = this.usb_class.s_hid_config.buf)
                                                 {
                                                     for (int j = 0; j < 192; j++)
                                                     {
@@ -452,7 +452,7 @@ namespace datalogger
                 }
                 else
                 {
-                    fixed (byte* ptr = &this.usb_class.s_back_hid_config.buf.FixedElementField)
+                    fixed (byte* ptr = this.usb_class.s_back_hid_config.buf)
                     {
                         for (int i = 0; i < 50; i++)
                         {
@@ -467,7 +467,7 @@ namespace datalogger
                     }
                     else
                     {
-                        fixed (byte* ptr = &this.usb_class.s_back_hid_config.buf.FixedElementField)
+                        fixed (byte* ptr = this.usb_class.s_back_hid_config.buf)
                         {
                             for (int i = 0; i < 50; i++)
                             {
@@ -482,7 +482,7 @@ namespace datalogger
                         }
                         else
                         {
-                            fixed (byte* ptr = &this.usb_class.s_back_hid_config.buf.FixedElementField)
+                            fixed (byte* ptr = this.usb_class.s_back_hid_config.buf)
                             {
                                 for (int i = 0; i < 50; i++)
                                 {
@@ -497,7 +497,7 @@ namespace datalogger
                             }
                             else
                             {
-                                fixed (byte* ptr = &this.usb_class.s_back_hid_config.buf.FixedElementField)
+                                fixed (byte* ptr = this.usb_class.s_back_hid_config.buf)
                                 {
                                     for (int i = 0; i < 42; i++)
                                     {

@@ -3,14 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using HSSF.UTIL;
-using iTextSharp.text;
-using NPOI.HSSF.UserModel;
-using NPOI.HSSF.Util;
-using NPOI.SS.UserModel;
-using NPOI.SS.Util;
-using NPOI.XSSF.UserModel;
-using iTextSharp.text.pdf; 
 namespace datalogger
 {
     public partial class main_form : Form

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using LibUsbDotNet;
 using LibUsbDotNet.Main;
-using Ini;
-using xlsUtil;
-using wendu_form;
 using System.Speech;
 using System.Speech.Synthesis;
 
@@ -20,6 +17,70 @@ namespace datalogger {
         private usb usb_class = new usb();
 
         public string worldwide = "en";  //当前使用的语言
+        public static int worldwide_index = 1;
+
+        public struct s_all_t
+        {
+            public string str;              //record.csv 的一行
+            public ushort message_len;      //追溯信息长度
+        }
+        public s_all_t s_all;
+        public struct s_cusMsg_t
+        {
+            public byte[] logo_byte;
+            public uint logo_len;
+            public uint logo_width;
+            public uint logo_height;
+        }
+        public s_cusMsg_t s_cusMsg;
+        public byte[] Message_buf;
+        public System.IO.StreamWriter sw;
+        public string title_str;
+        public string temp_vol_tmp = "";
+
+        //多台设备批量配置
+        public static bool TS_enable = false;
+        public static int TS_ok_nums = 0;
+        public static int TS_fail_nums = 0;
+        public bool TS_zy = false;
+
+        //对话框
+        public static string msgbox_str = "";
+        public static string msgbox_str_select = "";
+        public static bool msgbox_int_back = false;
+        public static bool msgbox_int_select = false;
+        public static bool msgbox_auto_config_select = false;
+        public static bool auto_config_flag = false;
+        public static string msgbox_Error_str = "";
+        public static string msgbox_Error_title_str = "";
+        public static string msgbox_Error_button_str = "";
+
+        //硬件
+        public static int HW_device_check_ok = 0;
+        public static bool HW_device_fac_date_enable = true;
+        public static string HW_Temp_Hum_Serial_Head = "HT";
+        public string HW_Temp_Serial_Head = "TS";
+        public string HW_device_type_sub = "";
+        public uint HW_can_used_time_len = 0;
+        public int HW_version = 0;
+        public int HW_hum_enable = 1;
+        public int HW_max_temp_level_C = 80;
+        public int HW_min_temp_level_C = -50;
+        public int HW_max_temp_level_F = 176;
+        public int HW_min_temp_level_F = -58;
+        public int HW_high_temp_config_line = 800;
+        public int HW_low_temp_config_line = -500;
+        public int HW_high_hum_config_line = 1000;
+        public bool crystal_error_status, light_error_status, flash_error_status, temp_error_status, hum_error_status, vol_error_status;
+        public bool battery_low = false;
+        public int battery_vol = 0;
+
+        public string open_sercty = "";
+        public bool scan_code_gun_flag = false;
+
+        public const int WM_DEVICECHANGE = 0x0219;
+        public const int DBT_DEVICEARRIVAL = 0x8000;
+        public const int DBT_DEVICEREMOVECOMPLETE = 0x8004;
 
         #endregion
 

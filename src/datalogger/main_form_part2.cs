@@ -4,10 +4,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using LibUsbDotNet;
 using LibUsbDotNet.Main;
-using Ini;
-using xlsUtil;
 using System.Reflection;
-using wendu_form;
 using System.Speech;
 using System.Speech.Synthesis;
 
