@@ -39,6 +39,22 @@ namespace datalogger.Tests
             return form;
         }
 
+        //设备连接按钮, 然后硬件检测计时器
+        protected void connect()
+        {
+            get<Button>("roundButton_device_connect_status").PerformClick();
+            call("timer_hardware_Tick", null, EventArgs.Empty);
+        }
+
+        //替身记录仪保存的配置
+        protected static unsafe usb.hid_config stored_config(string serial)
+        {
+            fixed (byte* p = LibUsbDotNet.stand_in_logger.stored(serial).config)
+            {
+                return *(usb.hid_config*)p;
+            }
+        }
+
         protected T get<T>(string name)
         {
             return (T)typeof(main_form).GetField(name, any).GetValue(form);
