@@ -246,7 +246,7 @@ namespace datalogger
 
         private void aboutZallaVanToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (worldwide_index == 1)
+            if (worldwide_index != 0)
             {
                 about_dialog.ShowDialog();
             }
@@ -477,7 +477,7 @@ namespace datalogger
         {
             if (checkBox_format.Checked == true)
             {
-                if (worldwide_index == 1)
+                if (worldwide_index != 0)
                 {
                     button_write.Text = "Format";
                 }
@@ -494,7 +494,7 @@ namespace datalogger
                 }
                 else
                 {
-                    button_write.Text = "配置";
+                    button_write.Text = button_write_jm[worldwide_index];
                 }
             }
         }
@@ -513,7 +513,7 @@ namespace datalogger
             else
             {
                 string sercty = open_sercty + System.DateTime.Now.Day.ToString() + System.DateTime.Now.Month.ToString() + (System.DateTime.Now.Year.ToString()).Substring(2, 2);
-                if ((textBox_sercty.Text != sercty) && (textBox_sercty.Text != "838489A"))
+                if (textBox_sercty.Text != sercty)
                 {
                     checkBox_no_change.Checked = true;         // switch the no change to checked.
                     return;
@@ -576,16 +576,19 @@ namespace datalogger
             comboBox_alarm_delay_unit1.Enabled = flag2;
             label_alarm_temp_c_f1.Enabled = flag2;
             comboBox_alarm_temp1.Enabled = flag2;
+            flag2 = !checkBox_no_change.Checked && checkBox_alarm_enable2.Checked;
             comboBox_alarm_type2.Enabled = flag2;
             comboBox_alarm_delay2.Enabled = flag2;
             comboBox_alarm_delay_unit2.Enabled = flag2;
             label_alarm_temp_c_f2.Enabled = flag2;
             comboBox_alarm_temp2.Enabled = flag2;
+            flag2 = !checkBox_no_change.Checked && checkBox_alarm_enable3.Checked;
             comboBox_alarm_type3.Enabled = flag2;
             comboBox_alarm_delay3.Enabled = flag2;
             comboBox_alarm_delay_unit3.Enabled = flag2;
             label_alarm_temp_c_f3.Enabled = flag2;
             comboBox_alarm_temp3.Enabled = flag2;
+            flag2 = !checkBox_no_change.Checked && checkBox_alarm_enable1.Checked;
             label_temp_alarm_type1.Enabled = flag2;
             label_temp_alarm_delay1.Enabled = flag2;
             label_temp_alarm_low.Enabled = flag2;
@@ -697,6 +700,10 @@ namespace datalogger
             {
                 button_write.Enabled = true;
             }
+            else if (usb_class.HidHandle != 0)
+            {
+                hardware_check();
+            }
         }
 
         public void msgbox_error_show(string error_str, string title_string, string button_str)     //标题,第三个参数是用来告知log点击了哪个（多选）的按钮
@@ -706,6 +713,7 @@ namespace datalogger
             msgbox_Error_title_str = title_string;
             msgbox_Error_button_str = button_str;
             msg_box.ShowDialog();
+            msg_box.Dispose();
         }
 
         private void main_form_Shown(object sender, EventArgs e)

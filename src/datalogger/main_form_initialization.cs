@@ -75,7 +75,7 @@ namespace datalogger {
         public bool battery_low = false;
         public int battery_vol = 0;
 
-        public string open_sercty = "";
+        public string open_sercty = System.Configuration.ConfigurationManager.AppSettings["open_sercty"] ?? "";     //解锁码的密钥部分, 在 datalogger.exe.config 里设置
         public bool scan_code_gun_flag = false;
 
         public const int WM_DEVICECHANGE = 0x0219;
