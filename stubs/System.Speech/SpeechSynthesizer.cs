@@ -5,7 +5,7 @@ using System.Diagnostics;
 
 namespace System.Speech.Synthesis
 {
-    public class SpeechSynthesizer
+    public class SpeechSynthesizer : IDisposable
     {
         public void SetOutputToDefaultAudioDevice()
         {
@@ -22,6 +22,11 @@ namespace System.Speech.Synthesis
                 espeak.StandardInput.Close();
                 espeak.WaitForExit();
             }
+        }
+
+        // espeak-ng has ended when Speak returns: nothing is held
+        public void Dispose()
+        {
         }
     }
 }

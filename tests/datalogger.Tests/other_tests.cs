@@ -22,6 +22,9 @@ namespace datalogger.Tests
             locked.Checked = false;
             Assert.True(locked.Checked);
             Assert.False(interval.Enabled);
+            get<TextBox>("textBox_sercty").Text = "838489A";   //程序里没有万能密码
+            locked.Checked = false;
+            Assert.True(locked.Checked);
 
             DateTime now = DateTime.Now;
             get<TextBox>("textBox_sercty").Text = now.Day.ToString() + now.Month.ToString() + now.Year.ToString().Substring(2, 2);
@@ -50,6 +53,21 @@ namespace datalogger.Tests
             start();
             get<CheckBox>("checkBox_hex").Checked = true;
             Assert.Equal(1, form.hex_file_check());     //没有 eto.bin
+            using (Timer t = new Timer { Interval = 50 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                    {
+                        if (f.GetType().Name == "MessageBoxForm") { t.Stop(); f.Close(); return; }
+                    }
+                };
+                t.Start();
+                get<Button>("button_write").PerformClick();     //提示之后仍能连接
+            }
+            loggers("serial=SS1234567");
+            get<Button>("roundButton_device_connect_status").PerformClick();
+            Assert.NotEqual(0, get<usb>("usb_class").HidHandle);
             byte[] hex = { 1, 2, 3 };
             string crc = main_form.CalculateCRC32(hex).ToString();
             File.WriteAllText("file\\\\eto.bin", crc);

@@ -183,6 +183,8 @@ namespace datalogger
             int i;
             if (radioButton_c.Checked == true)
             {
+                tempcf = (Convert.ToDouble(comboBox_alarm_high.Text) - 32) * 5.0 / 9.0;
+                comboBox_alarm_high.Text = tempcf.ToString("0.0");
                 tempcf = (Convert.ToDouble(comboBox_alarm_temp1.Text) - 32) * 5.0 / 9.0;
                 comboBox_alarm_temp1.Text = tempcf.ToString("0.0");
                 tempcf = (Convert.ToDouble(comboBox_alarm_temp2.Text) - 32) * 5.0 / 9.0;
@@ -197,9 +199,11 @@ namespace datalogger
             double tempcf1 = Convert.ToDouble(comboBox_alarm_temp1.Text);
             double tempcf2 = Convert.ToDouble(comboBox_alarm_temp2.Text);
             double tempcf3 = Convert.ToDouble(comboBox_alarm_temp3.Text);
+            double tempcfhigh = Convert.ToDouble(comboBox_alarm_high.Text);
             comboBox_alarm_temp1.Items.Clear();
             comboBox_alarm_temp2.Items.Clear();
             comboBox_alarm_temp3.Items.Clear();
+            comboBox_alarm_high.Items.Clear();
             if (radioButton_c.Checked == true)
             {
                 for (i = HW_min_temp_level_C; i <= HW_max_temp_level_C; i++)
@@ -207,10 +211,12 @@ namespace datalogger
                     comboBox_alarm_temp1.Items.Add(i.ToString());
                     comboBox_alarm_temp2.Items.Add(i.ToString());
                     comboBox_alarm_temp3.Items.Add(i.ToString());
+                    comboBox_alarm_high.Items.Add(i.ToString());
                 }
                 comboBox_alarm_temp1.Text = tempcf1.ToString();
                 comboBox_alarm_temp2.Text = tempcf2.ToString();
                 comboBox_alarm_temp3.Text = tempcf3.ToString();
+                comboBox_alarm_high.Text = tempcfhigh.ToString();
             }
             else
             {
@@ -219,10 +225,12 @@ namespace datalogger
                     comboBox_alarm_temp1.Items.Add(i.ToString());
                     comboBox_alarm_temp2.Items.Add(i.ToString());
                     comboBox_alarm_temp3.Items.Add(i.ToString());
+                    comboBox_alarm_high.Items.Add(i.ToString());
                 }
                 comboBox_alarm_temp1.Text = tempcf1.ToString();
                 comboBox_alarm_temp2.Text = tempcf2.ToString();
                 comboBox_alarm_temp3.Text = tempcf3.ToString();
+                comboBox_alarm_high.Text = tempcfhigh.ToString();
             }
         }
 
@@ -890,6 +898,7 @@ namespace datalogger
             hexCheckState = hex_file_check();
             if (hexCheckState != 0)
             {
+                TS_zy = false;
                 switch (hexCheckState)
                 {
                     case 1:
@@ -936,9 +945,11 @@ namespace datalogger
         {
             if (checkBox_sound.Checked)
             {
-                System.Speech.Synthesis.SpeechSynthesizer target1 = new System.Speech.Synthesis.SpeechSynthesizer();
-                target1.SetOutputToDefaultAudioDevice();
-                target1.Speak(str);
+                using (System.Speech.Synthesis.SpeechSynthesizer target1 = new System.Speech.Synthesis.SpeechSynthesizer())
+                {
+                    target1.SetOutputToDefaultAudioDevice();
+                    target1.Speak(str);
+                }
             }
         }
     }
