@@ -298,9 +298,9 @@ namespace datalogger
                     if (usb_class.s_hid_read.s_rtc.year > 99
                         || usb_class.s_hid_read.s_rtc.month > 12
                         || usb_class.s_hid_read.s_rtc.day > 31
-                        || usb_class.s_hid_read.s_rtc.hour > 24
-                        || usb_class.s_hid_read.s_rtc.min > 60
-                        || usb_class.s_hid_read.s_rtc.sec > 60) {
+                        || usb_class.s_hid_read.s_rtc.hour > 23
+                        || usb_class.s_hid_read.s_rtc.min > 59
+                        || usb_class.s_hid_read.s_rtc.sec > 59) {
                         label_device_time.BackColor = Color.FromArgb(255, 0x03, 0x20);
                     }
                     else {
@@ -332,10 +332,10 @@ namespace datalogger
                 }
 
 
+                int temp_tmp;
                 fixed (int* tmpp = &usb_class.s_hid_read.temp)
                 {
                     /* 温度 */
-                    int temp_tmp;
                     if (((*tmpp) & DBT_DEVICEARRIVAL) != 0)
                     {
                         temp_tmp = -((*tmpp) & 0x7fff);
@@ -477,7 +477,7 @@ namespace datalogger
                 battery_vol = usb_class.s_hid_read.vol;
 
                 /* 0602 记录电压温度数据 */
-                temp_vol_tmp = Convert.ToString(Convert.ToDouble(usb_class.s_hid_read.vol) / 100.0) + "," + Convert.ToString(Convert.ToDouble(usb_class.s_hid_read.temp) / 10.0) + 
+                temp_vol_tmp = Convert.ToString(Convert.ToDouble(usb_class.s_hid_read.vol) / 100.0) + "," + Convert.ToString(Convert.ToDouble(temp_tmp) / 10.0) + 
                                                 "," + textBox_device_temp_low.Text + "," + textBox_device_temp_high.Text + ",";
 
 
