@@ -39,7 +39,7 @@ namespace datalogger.Tests
         [Fact]
         public void submit_configures_logger_and_records_it()
         {
-            loggers("serial=SS1234567");
+            loggers("serial=SS1234567 temp=-35");
             start();
             connect();
             main_form.msgbox_int_select = true;     //不再提示
@@ -70,9 +70,38 @@ namespace datalogger.Tests
             string[] rows = File.ReadAllLines("record.csv");
             Assert.Equal(2, rows.Length);
             Assert.StartsWith("SS1234567,60,5Min,10Day,1Min,UTC+5:30,", rows[1]);
+            Assert.Contains(",SS1234567,3.6,-3.5,10.0,35.0,", rows[1]);    //负温度按符号位解码
             Assert.Contains(",Hello trip,", File.ReadAllText("last.csv"));
             Assert.Equal("Notice: config successfully!", get<Label>("label_new_notice").Text);
             Assert.Equal("SS1234568", get<TextBox>("textBox_barcode").Text);
+        }
+
+        [Fact]
+        public void submit_writes_the_chosen_logo()
+        {
+            loggers("serial=SS1234567");
+            using (Bitmap bmp = new Bitmap(8, 4))
+            {
+                bmp.Save("logo\\\\acme.jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            byte[] jpg = File.ReadAllBytes("logo\\\\acme.jpg");
+            start();
+            connect();
+            main_form.msgbox_int_select = true;
+            get<CheckBox>("checkBox_setLogo").Checked = true;
+            get<TextBox>("textBox_setLogo").Text = "acme";
+            bool refused = false;
+            answer<msgboxError>(d =>
+            {
+                refused = true;
+                d.button_ok.PerformClick();
+            });
+            get<Button>("button_write").PerformClick();
+            Assert.False(refused);
+            usb.hid_config c = stored_config("SS1234567");
+            Assert.Equal(8, c.image_width);
+            Assert.Equal(4, c.image_height);
+            Assert.Equal(jpg, stand_in_logger.stored("SS1234567").logo.ToArray());
         }
 
         [Fact]

@@ -45,17 +45,17 @@ namespace datalogger
                         }
                     }
                 }
-                if (checkBox_alarm_enable1.Checked == true)
+                if (checkBox_alarm_enable1.Checked || checkBox_alarm_enable2.Checked || checkBox_alarm_enable3.Checked)
                 {
-                    if (comboBox_alarm_temp1.BackColor == Color.Red)
+                    if (checkBox_alarm_enable1.Checked && comboBox_alarm_temp1.BackColor == Color.Red)
                     {
                         return 0;
                     }
-                    else if (comboBox_alarm_temp2.BackColor == Color.Red)
+                    else if (checkBox_alarm_enable2.Checked && comboBox_alarm_temp2.BackColor == Color.Red)
                     {
                         return 0;
                     }
-                    else if (comboBox_alarm_temp3.BackColor == Color.Red)
+                    else if (checkBox_alarm_enable3.Checked && comboBox_alarm_temp3.BackColor == Color.Red)
                     {
                         return 0;
                     }
@@ -377,7 +377,6 @@ namespace datalogger
                         break;
                 }
                 usb_class.s_hid_config.lan = (byte)'E';
-                s_all.str += "EN,";
 
                 if (comboBox_reportLan.Text == lan_en_jm[worldwide_index])
                 {
@@ -436,7 +435,7 @@ namespace datalogger
                 {
                     usb_class.s_hid_config.usb_stop_disable = 0;
                 }
-                s_all.str += "Enable,";
+                s_all.str += checkBox_usbNoStop.Checked ? "Disable," : "Enable,";
 
                 if (checkBox_restart_enable.Checked == true)
                 {
@@ -659,7 +658,7 @@ namespace datalogger
                             p[i] = (byte)textBox_password.Text.Substring(i, 1)[0];
                         }
                     }
-                    s_all.str += textBox_password.Text + ",";
+                    s_all.str += textBox_password.Text;
                 }
                 else
                 {
@@ -680,15 +679,20 @@ namespace datalogger
                     if (File.Exists(JpgName) == true)
                     {
                         FileStream fs = null;
-                        fs = new FileStream(JpgName, FileMode.Open);
-                        //获取
-                        s_cusMsg.logo_byte = new byte[fs.Length];
-                        fs.Read(s_cusMsg.logo_byte, 0, s_cusMsg.logo_byte.Length);
-                        Image img = Image.FromStream(fs, true);
-                        s_cusMsg.logo_len = (uint)s_cusMsg.logo_byte.Length;
-                        s_cusMsg.logo_width = (uint)img.Width;
-                        s_cusMsg.logo_height = (uint)img.Height;
-                        fs.Close();
+                        using (fs = new FileStream(JpgName, FileMode.Open))
+                        {
+                            //获取
+                            s_cusMsg.logo_byte = new byte[fs.Length];
+                            fs.Read(s_cusMsg.logo_byte, 0, s_cusMsg.logo_byte.Length);
+                            fs.Position = 0;
+                            using (Image img = Image.FromStream(fs, true))
+                            {
+                                s_cusMsg.logo_len = (uint)s_cusMsg.logo_byte.Length;
+                                s_cusMsg.logo_width = (uint)img.Width;
+                                s_cusMsg.logo_height = (uint)img.Height;
+                            }
+                            fs.Close();
+                        }
                         if (s_cusMsg.logo_byte.Length > 32 * 1024)
                         {
                             msgbox_error_show(waring_message_wrong_str[worldwide_index], waring_str[worldwide_index], sure_str[worldwide_index]);
@@ -730,12 +734,10 @@ namespace datalogger
                 if (comboBox_reportLan.Text == lan_en_jm[worldwide_index])
                 {
                     usb_class.s_hid_config.lan = (byte)'E';
-                    s_all.str += "EN,";
                 }
                 else if (comboBox_reportLan.Text == lan_cn_jm[worldwide_index])
                 {
                     usb_class.s_hid_config.lan = (byte)'C';
-                    s_all.str += "CN,";
                 }
                 else if (comboBox_reportLan.Text == lan_ru_jm[worldwide_index])
                 {
@@ -744,7 +746,6 @@ namespace datalogger
                 else if (comboBox_reportLan.Text == lan_fr_jm[worldwide_index])
                 {
                     usb_class.s_hid_config.lan = (byte)'F';
-                    s_all.str += "FR,";
                 }
                 if (comboBox_reportLan.Text == lan_fr_jm[worldwide_index])
                 {
@@ -755,7 +756,7 @@ namespace datalogger
                     {
 
 
-                        if (mychar[i] > 128)
+                        if (mychar[i] >= 128)
                         {
                             find = 1;
                             Message_buf[s_all.message_len++] = 0x5c;
