@@ -90,6 +90,7 @@ namespace datalogger
                                 }
                                 main_form.msgbox_int_back = false;
                                 msgbox.ShowDialog();
+                                msgbox.Dispose();
                                 if (!main_form.msgbox_int_back)
                                 {
                                     this.button_close_Click(null, null);

@@ -162,7 +162,7 @@ namespace datalogger
                 {
                     comboBox_start_delay.BackColor = System.Drawing.Color.White;
                 }
-                if ((comboBox_start_delay_unit.Text == day_jm[worldwide_index]) && (Convert.ToUInt32(comboBox_start_delay.Text)) > 30)
+                if ((comboBox_start_delay_unit.Text == day_jm[worldwide_index]) && (comboBox_start_delay.Text != "") && (Convert.ToUInt32(comboBox_start_delay.Text)) > 30)
                 {
                     comboBox_start_delay.Text = "30";
                 }
@@ -255,87 +255,90 @@ namespace datalogger
                         comboBox_cycle.Select(comboBox_cycle.Text.Length, 0);
                     }
                 }
-                time_interval = Convert.ToUInt32(comboBox_interval.Text);
-                if (comboBox_interval_unit.Text == sec_jm[worldwide_index])
+                if ((comboBox_interval.Text != "") && (comboBox_cycle.Text != ""))
                 {
                     time_interval = Convert.ToUInt32(comboBox_interval.Text);
-                }
-                else if (comboBox_interval_unit.Text == min_jm[worldwide_index])
-                {
-                    time_interval = Convert.ToUInt32(comboBox_interval.Text) * 60;
-                }
-                else if (comboBox_interval_unit.Text == hour_jm[worldwide_index])
-                {
-                    time_interval = Convert.ToUInt32(comboBox_interval.Text) * 3600;
-                }
-                time_cycle = Convert.ToUInt32(comboBox_cycle.Text);
-                if (comboBox_cycle_unit.Text == min_jm[worldwide_index])
-                {
-                    time_cycle = Convert.ToUInt32(comboBox_cycle.Text) * 60;
-                }
-                else if (comboBox_cycle_unit.Text == hour_jm[worldwide_index])
-                {
-                    time_cycle = Convert.ToUInt32(comboBox_cycle.Text) * 3600;
-                }
-                else if (comboBox_cycle_unit.Text == day_jm[worldwide_index])
-                {
-                    time_cycle = Convert.ToUInt32(comboBox_cycle.Text) * 3600 * 24;
-                }
-                if ((time_interval == 0)||(time_cycle == 0))
-                {
-                    if (time_interval == 0)
+                    if (comboBox_interval_unit.Text == sec_jm[worldwide_index])
+                    {
+                        time_interval = Convert.ToUInt32(comboBox_interval.Text);
+                    }
+                    else if (comboBox_interval_unit.Text == min_jm[worldwide_index])
+                    {
+                        time_interval = Convert.ToUInt32(comboBox_interval.Text) * 60;
+                    }
+                    else if (comboBox_interval_unit.Text == hour_jm[worldwide_index])
+                    {
+                        time_interval = Convert.ToUInt32(comboBox_interval.Text) * 3600;
+                    }
+                    time_cycle = Convert.ToUInt32(comboBox_cycle.Text);
+                    if (comboBox_cycle_unit.Text == min_jm[worldwide_index])
+                    {
+                        time_cycle = Convert.ToUInt32(comboBox_cycle.Text) * 60;
+                    }
+                    else if (comboBox_cycle_unit.Text == hour_jm[worldwide_index])
+                    {
+                        time_cycle = Convert.ToUInt32(comboBox_cycle.Text) * 3600;
+                    }
+                    else if (comboBox_cycle_unit.Text == day_jm[worldwide_index])
+                    {
+                        time_cycle = Convert.ToUInt32(comboBox_cycle.Text) * 3600 * 24;
+                    }
+                    if ((time_interval == 0)||(time_cycle == 0))
+                    {
+                        if (time_interval == 0)
+                        {
+                            comboBox_interval.BackColor = System.Drawing.Color.Red;
+                            notice_set(System.Drawing.Color.Red, waring_record_interval_zero_str[worldwide_index]);
+                            stop_flag = true;
+
+                            label_points.ForeColor = System.Drawing.Color.Red;
+                            label_points.Text = "--";
+                        }
+                        if (time_cycle == 0)
+                        {
+                            comboBox_cycle.BackColor = System.Drawing.Color.Red;
+                            notice_set(System.Drawing.Color.Red,waring_record_cycle_zero_str[worldwide_index]);
+                            stop_flag = true;
+                            label_points.ForeColor = System.Drawing.Color.Red;
+                            label_points.Text = "--";
+                        }
+                    }
+                    else if (time_cycle < time_interval)
                     {
                         comboBox_interval.BackColor = System.Drawing.Color.Red;
-                        notice_set(System.Drawing.Color.Red, waring_record_interval_zero_str[worldwide_index]);
-                        stop_flag = true;
-
-                        label_points.ForeColor = System.Drawing.Color.Red;
-                        label_points.Text = "--";
-                    }
-                    if (time_cycle == 0)
-                    {
                         comboBox_cycle.BackColor = System.Drawing.Color.Red;
-                        notice_set(System.Drawing.Color.Red,waring_record_cycle_zero_str[worldwide_index]);
-                        stop_flag = true;
+                        count = time_cycle / time_interval;
                         label_points.ForeColor = System.Drawing.Color.Red;
-                        label_points.Text = "--";
+                        label_points.Text = count.ToString();
+                        stop_flag = true;                    
+                        notice_set(System.Drawing.Color.Red, waring_interval_more_then_cycle_str[worldwide_index]);
                     }
-                }
-                else if (time_cycle < time_interval)
-                {
-                    comboBox_interval.BackColor = System.Drawing.Color.Red;
-                    comboBox_cycle.BackColor = System.Drawing.Color.Red;
-                    count = time_cycle / time_interval;
-                    label_points.ForeColor = System.Drawing.Color.Red;
-                    label_points.Text = count.ToString();
-                    stop_flag = true;                    
-                    notice_set(System.Drawing.Color.Red, waring_interval_more_then_cycle_str[worldwide_index]);
-                }
-                else if ((time_cycle / time_interval) > max_upload)
-                {
-                    comboBox_interval.BackColor = System.Drawing.Color.Red;
-                    comboBox_cycle.BackColor = System.Drawing.Color.Red;
-                    stop_flag = true;
-                    count = time_cycle / time_interval;
-                    label_points.Text = count.ToString();
-                    label_points.ForeColor = System.Drawing.Color.Red;
-                    if (usb_class.HidHandle == 0)
+                    else if ((time_cycle / time_interval) > max_upload)
                     {
-                        notice_set(System.Drawing.Color.Red,waring_more_then_max_points_str[worldwide_index]+waring_more_then_max_points_str2[worldwide_index]);
+                        comboBox_interval.BackColor = System.Drawing.Color.Red;
+                        comboBox_cycle.BackColor = System.Drawing.Color.Red;
+                        stop_flag = true;
+                        count = time_cycle / time_interval;
+                        label_points.Text = count.ToString();
+                        label_points.ForeColor = System.Drawing.Color.Red;
+                        if (usb_class.HidHandle == 0)
+                        {
+                            notice_set(System.Drawing.Color.Red,waring_more_then_max_points_str[worldwide_index]+waring_more_then_max_points_str2[worldwide_index]);
+                        }
+                        else
+                        {
+                            notice_set(System.Drawing.Color.Red,waring_more_then_max_points_str1[worldwide_index]+max_upload.ToString()+waring_more_then_max_points_str2[worldwide_index]);
+                        }
+
                     }
                     else
                     {
-                        notice_set(System.Drawing.Color.Red,waring_more_then_max_points_str1[worldwide_index]+max_upload.ToString()+waring_more_then_max_points_str2[worldwide_index]);
+                        comboBox_interval.BackColor = System.Drawing.Color.White;
+                        comboBox_cycle.BackColor = System.Drawing.Color.White;
+                        count = time_cycle / time_interval;
+                        label_points.ForeColor = System.Drawing.Color.Black;
+                        label_points.Text = count.ToString();
                     }
-
-                }
-                else
-                {
-                    comboBox_interval.BackColor = System.Drawing.Color.White;
-                    comboBox_cycle.BackColor = System.Drawing.Color.White;
-                    count = time_cycle / time_interval;
-                    label_points.ForeColor = System.Drawing.Color.Black;
-                    label_points.Text = count.ToString();
                 }
                 //报警参数检查
                 if (checkBox_alarm_enable1.Checked == true)//检查报警1
@@ -365,7 +368,7 @@ namespace datalogger
                     }
                     if (i == 0)
                     {
-                        comboBox_alarm_high.BackColor = System.Drawing.Color.White;
+                        comboBox_alarm_temp1.BackColor = System.Drawing.Color.White;
                      
                     }
                 }                
@@ -396,7 +399,7 @@ namespace datalogger
                     }
                     if (j == 0)
                     {
-                        comboBox_alarm_high.BackColor = System.Drawing.Color.White;                      
+                        comboBox_alarm_temp2.BackColor = System.Drawing.Color.White;                      
                     }
                 }
                 if (checkBox_alarm_enable3.Checked == true)//检查报警3
@@ -426,7 +429,7 @@ namespace datalogger
                     }
                     if (k == 0)
                     {
-                        comboBox_alarm_high.BackColor = System.Drawing.Color.White;
+                        comboBox_alarm_temp3.BackColor = System.Drawing.Color.White;
 
                     }
                 }
@@ -461,39 +464,42 @@ namespace datalogger
                     {
                         comboBox_alarm_low_hum.BackColor = System.Drawing.Color.White;
                     }
-                    double_h = Convert.ToDouble(comboBox_alarm_high_hum.Text);
-                    double_l = Convert.ToDouble(comboBox_alarm_low_hum.Text);
-                    if (double_h < 0)
+                    if ((comboBox_alarm_high_hum.Text != "") && (comboBox_alarm_low_hum.Text != ""))
                     {
-                        comboBox_alarm_high_hum.Text = "0";
-                        comboBox_alarm_high_hum.Select(comboBox_alarm_high_hum.Text.Length, 0);
-                    }
-                    else if (double_h > 100)
-                    {
-                        comboBox_alarm_high_hum.Text = "100";
-                        comboBox_alarm_high_hum.Select(comboBox_alarm_high_hum.Text.Length, 0);
-                    }
-                    if (double_l < 0)
-                    {
-                        comboBox_alarm_low_hum.Text = "0";
-                        comboBox_alarm_low_hum.Select(comboBox_alarm_low_hum.Text.Length, 0);
-                    }
-                    else if (double_l > 100)
-                    {
-                        comboBox_alarm_low_hum.Text = "100";
-                        comboBox_alarm_low_hum.Select(comboBox_alarm_low_hum.Text.Length, 0);
-                    }
-                    if (double_l >= double_h)
-                    {
-                        comboBox_alarm_high_hum.BackColor = System.Drawing.Color.Red;
-                        comboBox_alarm_low_hum.BackColor = System.Drawing.Color.Red;
-                        notice_set(System.Drawing.Color.Red, waring_hum_alarm_low_more_then_high_str[worldwide_index]);
-                        stop_flag = true;
-                    }
-                    else
-                    {
-                        comboBox_alarm_high_hum.BackColor = System.Drawing.Color.White;
-                        comboBox_alarm_low_hum.BackColor = System.Drawing.Color.White;
+                        double_h = Convert.ToDouble(comboBox_alarm_high_hum.Text);
+                        double_l = Convert.ToDouble(comboBox_alarm_low_hum.Text);
+                        if (double_h < 0)
+                        {
+                            comboBox_alarm_high_hum.Text = "0";
+                            comboBox_alarm_high_hum.Select(comboBox_alarm_high_hum.Text.Length, 0);
+                        }
+                        else if (double_h > 100)
+                        {
+                            comboBox_alarm_high_hum.Text = "100";
+                            comboBox_alarm_high_hum.Select(comboBox_alarm_high_hum.Text.Length, 0);
+                        }
+                        if (double_l < 0)
+                        {
+                            comboBox_alarm_low_hum.Text = "0";
+                            comboBox_alarm_low_hum.Select(comboBox_alarm_low_hum.Text.Length, 0);
+                        }
+                        else if (double_l > 100)
+                        {
+                            comboBox_alarm_low_hum.Text = "100";
+                            comboBox_alarm_low_hum.Select(comboBox_alarm_low_hum.Text.Length, 0);
+                        }
+                        if (double_l >= double_h)
+                        {
+                            comboBox_alarm_high_hum.BackColor = System.Drawing.Color.Red;
+                            comboBox_alarm_low_hum.BackColor = System.Drawing.Color.Red;
+                            notice_set(System.Drawing.Color.Red, waring_hum_alarm_low_more_then_high_str[worldwide_index]);
+                            stop_flag = true;
+                        }
+                        else
+                        {
+                            comboBox_alarm_high_hum.BackColor = System.Drawing.Color.White;
+                            comboBox_alarm_low_hum.BackColor = System.Drawing.Color.White;
+                        }
                     }
                 }
                 checkBox_alarm_enable_hum_CheckedChanged(null, null);
@@ -647,6 +653,7 @@ namespace datalogger
                                 msgbox_str_select = Notice_device_format_flash_select_str[worldwide_index];
                                 msgbox_int_back = false;
                                 msgbox_frm.ShowDialog();
+                                msgbox_frm.Dispose();
                                 auto_config_flag = false;
                                 if (msgbox_int_back == true)
                                 {

@@ -45,8 +45,11 @@ namespace datalogger.Tests
             Assert.Equal("35.6", get<ComboBox>("comboBox_start_mode_temp_l").Text);
             Assert.Equal("℉", get<Label>("label_alarm_temp_c_f1").Text);
             Assert.Equal(235, get<ComboBox>("comboBox_alarm_temp1").Items.Count);
+            Assert.Equal("46.4", get<ComboBox>("comboBox_alarm_high").Text);
             get<RadioButton>("radioButton_c").Checked = true;
             Assert.Equal("8", get<ComboBox>("comboBox_alarm_temp1").Text);
+            Assert.Equal("8", get<ComboBox>("comboBox_alarm_high").Text);
+            Assert.Equal(131, get<ComboBox>("comboBox_alarm_high").Items.Count);
         }
 
         [Fact]
@@ -74,6 +77,16 @@ namespace datalogger.Tests
             call("timer_check_Tick", null, EventArgs.Empty);
             Assert.Equal(Color.White, cycle.BackColor);
             Assert.Equal("720", get<Label>("label_points").Text);
+
+            //报警温度清空后标红, 重新填写后恢复
+            ComboBox alarm = get<ComboBox>("comboBox_alarm_temp2");
+            get<CheckBox>("checkBox_alarm_enable2").Checked = true;
+            alarm.Text = "";
+            call("timer_check_Tick", null, EventArgs.Empty);
+            Assert.Equal(Color.Red, alarm.BackColor);
+            alarm.Text = "5";
+            call("timer_check_Tick", null, EventArgs.Empty);
+            Assert.Equal(Color.White, alarm.BackColor);
         }
 
         [Fact]
