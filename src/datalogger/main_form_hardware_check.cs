@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -12,7 +11,6 @@ namespace datalogger
         public unsafe int hardware_check()
         {
             int i = 0;
-            byte serial_temp = 0;
             byte serial_buf = 0;
             byte[] read_cfgreg = new byte[65];
             ushort read_ok = 0;
@@ -24,15 +22,13 @@ namespace datalogger
             /* 序列号检测 */
             if (checkBox_serial_number.Checked) {
                 /* 读取设备序列号 */
-                serial_temp = 19;
-                i = write_data_to_device(16, read_cfgreg, 50, 0x00, serial_temp);
+                i = write_data_to_device(16, read_cfgreg, 50, 0x00, 19);
                 read_ok = 1;
             }
 
             else { /* 非序列号检测 */                
                 for (int retry = 0; retry < 3; retry++) {
-                    serial_temp = 19;
-                    i = write_data_to_device(16, read_cfgreg, 50, 0x00, serial_temp);
+                    i = write_data_to_device(16, read_cfgreg, 50, 0x00, 19);
                     if (i != 0) {
                         if (usb_class.s_hid_read.serial_number[0] != 0x00) {
                             read_ok = 1;
@@ -63,7 +59,7 @@ namespace datalogger
                     fixed (byte* DeviceIdp = &usb_class.s_hid_config.device_id[0]) {
                         for (int i1 = 0; i1 < 9; i1++) {
                             /* 如果有传入新条形码则重新赋值条形码 */
-                            DeviceIdp[i1] = (byte)(textBox_barcode.Text.Substring(i1, 1).ToCharArray().ToArray())[0];
+                            DeviceIdp[i1] = (byte)textBox_barcode.Text[i1];
 
                         }
                     }
@@ -336,7 +332,7 @@ namespace datalogger
                 fixed (int* tmpp = &usb_class.s_hid_read.temp)
                 {
                     /* 温度 */
-                    if (((*tmpp) & DBT_DEVICEARRIVAL) != 0)
+                    if (((*tmpp) & 0x8000) != 0)
                     {
                         temp_tmp = -((*tmpp) & 0x7fff);
                     }
@@ -615,7 +611,7 @@ namespace datalogger
                 /* PDF生成情况 */
                 label_hardware_status.Text += "PF" + usb_class.s_hid_read.pdf_is_ok.ToString();
                 /* 设备标记 */
-                label_hardware_status.Text += usb.TS_deviceDeviceType[usb.TS_HidHandle_index].ToString() + usb.TS_deviceSingleUse[usb.TS_HidHandle_index].ToString();
+                label_hardware_status.Text += usb.TS_deviceDeviceType[usb.TS_HidHandle_index] + usb.TS_deviceSingleUse[usb.TS_HidHandle_index].ToString();
                 /* 硬件版本号 */
                 label_hardware_status.Text += "VER" + usb_class.s_hid_read.version.ToString();
 
@@ -755,7 +751,7 @@ namespace datalogger
             return i;
         }
 
-        protected override unsafe void WndProc(ref Message m)
+        protected override void WndProc(ref Message m)
         {
             switch (m.Msg)
             {
@@ -763,8 +759,7 @@ namespace datalogger
                 case WM_DEVICECHANGE: {
                         /* 当使用扎带追溯时,踢除这些嘈杂的设备 */
                         if (!checkBox_serial_number.Checked || !checkBox_scan_code_gun.Checked) {
-                            IntPtr wparam = m.WParam;
-                            if (wparam.ToInt32() == DBT_DEVICEARRIVAL) {
+                            if (m.WParam.ToInt32() == DBT_DEVICEARRIVAL) {
                                 if (!TS_zy) {
                                     usb_class.usb_connect();
                                     timer_hardware.Enabled = true;
