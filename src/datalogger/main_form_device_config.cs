@@ -27,15 +27,15 @@ namespace datalogger
                 return;
             }
             this.label_new_notice.Text = "";
-            int num = this.main_config_message();
-            if (num == 0)
+            int result = this.main_config_message();
+            if (result == 0)
             {
                 this.sound("注意:配置信息错误!");
             }
             else
             {
-                num = this.usb_class.usb_connect();
-                if (num == 0)
+                result = this.usb_class.usb_connect();
+                if (result == 0)
                 {
                     this.label_device_type.Text = "无设备";
                     this.msgbox_error_show(this.waring_device_null_str[main_form.worldwide_index], this.waring_str[main_form.worldwide_index], this.sure_str[main_form.worldwide_index]);
@@ -43,7 +43,7 @@ namespace datalogger
                 }
                 else
                 {
-                    int num2 = 0;
+                    int ok_count = 0;
                     this.button_close_Click(null, null);
                     for (int i = 0; i < usb.TS_HidHandle_nums; i++)
                     {
@@ -102,7 +102,7 @@ namespace datalogger
                                 this.listBox_device.Visible = true;
                                 this.button_close.Visible = true;
                             }
-                            num = this.hardware_check();
+                            result = this.hardware_check();
                             if (main_form.HW_device_check_ok == 0)
                             {
                                 this.msgbox_error_show(this.waring_device_check_str[main_form.worldwide_index], this.notice_str[main_form.worldwide_index], this.sure_str[main_form.worldwide_index]);
@@ -138,7 +138,7 @@ namespace datalogger
                                         return;
                                     }
                                 }
-                                if (num == 0)
+                                if (result == 0)
                                 {
                                     this.notice_device_set(Color.Red, this.waring_device_get_device_msg_str[main_form.worldwide_index]);
                                     if (!main_form.TS_enable)
@@ -147,7 +147,7 @@ namespace datalogger
                                     }
                                     this.listBox_device.Items.Add(this.textBox_barcode.Text + ",Fail,Hardware check read error");
                                 }
-                                else if (num == 1)
+                                else if (result == 1)
                                 {
                                     this.notice_device_set(Color.Red, this.waring_device_check_str[main_form.worldwide_index]);
                                     this.sound("错误:硬件校验失败");
@@ -177,11 +177,11 @@ namespace datalogger
                                     {
                                         this.notice_device_set(Color.Lime, this.ok_device_state_str[main_form.worldwide_index]);
                                     }
-                                    byte b2 = 0;
+                                    byte expand_id = 0;
                                     this.notice_device_set(Color.Black, this.notice_device_flash_erasing_str[main_form.worldwide_index]);
                                     Application.DoEvents();
-                                    num = this.write_data_to_device(16, format_array, 50, 0u, b2);
-                                    if (num == 0)
+                                    result = this.write_data_to_device(16, format_array, 50, 0, expand_id);
+                                    if (result == 0)
                                     {
                                         this.sound("注意:格式化失败!");
                                         if (!main_form.TS_enable)
@@ -203,8 +203,8 @@ namespace datalogger
                                         }
                                         else
                                         {
-                                            num = this.main_config_message();
-                                            if (num == 0)
+                                            result = this.main_config_message();
+                                            if (result == 0)
                                             {
                                                 if (main_form.TS_enable)
                                                 {
@@ -216,14 +216,14 @@ namespace datalogger
                                             else
                                             {
                                                 this.s_all.str = this.s_all.str + usb.TS_deviceEn[usb.TS_HidHandle_index] + "," + this.label_hardware_status.Text + ",";
-                                                this.s_all.str = this.s_all.str + this.textBox_barcode.Text + "," + this.temp_vol_tmp + num.ToString() + ",";
+                                                this.s_all.str = this.s_all.str + this.textBox_barcode.Text + "," + this.temp_vol_tmp + result.ToString() + ",";
                                                 this.temp_vol_tmp = "";
-                                                b2 = 1;
-                                                if (this.checkBox_setLogo.Checked && this.s_cusMsg.logo_len != 0u)
+                                                expand_id = 1;
+                                                if (this.checkBox_setLogo.Checked && this.s_cusMsg.logo_len != 0)
                                                 {
                                                     this.notice_device_set(Color.Black, this.a_lan_notice_logoWriting[main_form.worldwide_index]);
-                                                    num = this.write_data_to_device(18, this.s_cusMsg.logo_byte, (ushort)this.s_cusMsg.logo_len, 0u, b2);
-                                                    if (num == 0)
+                                                    result = this.write_data_to_device(18, this.s_cusMsg.logo_byte, (ushort)this.s_cusMsg.logo_len, 0, expand_id);
+                                                    if (result == 0)
                                                     {
                                                         this.msgbox_error_show(this.logo_write_fail_str[main_form.worldwide_index], this.waring_str[main_form.worldwide_index], this.sure_str[main_form.worldwide_index]);
                                                         this.sound("注意:商标写入失败!");
@@ -241,7 +241,7 @@ namespace datalogger
                                                 }
                                                 if (this.textBox_message.Text.Length != 0)
                                                 {
-                                                    b2 = 1;
+                                                    expand_id = 1;
                                                     if (this.s_all.message_len > 255)
                                                     {
                                                         if (main_form.TS_enable)
@@ -252,8 +252,8 @@ namespace datalogger
                                                         this.sound("注意:用户信息过长!");
                                                         return;
                                                     }
-                                                    num = this.write_data_to_device(6, this.Message_buf, this.s_all.message_len, 0u, b2);
-                                                    if (num == 0)
+                                                    result = this.write_data_to_device(6, this.Message_buf, this.s_all.message_len, 0, expand_id);
+                                                    if (result == 0)
                                                     {
                                                         this.sound("注意:用户信息写入失败!");
                                                         if (!main_form.TS_enable)
@@ -265,21 +265,21 @@ namespace datalogger
                                                     }
                                                 }
                                                 this.config_utcx_time_update();
-                                                byte[] array = new byte[192];
+                                                byte[] config_buf = new byte[192];
                                                 fixed (byte* ptr = this.usb_class.s_hid_config.buf)
                                                 {
                                                     for (int j = 0; j < 192; j++)
                                                     {
-                                                        array[j] = ptr[j];
+                                                        config_buf[j] = ptr[j];
                                                     }
                                                 }
                                                 if (this.checkBox_fac_f.Checked)
                                                 {
-                                                    array[0] = 70;
+                                                    config_buf[0] = (byte)'F';
                                                 }
-                                                b2 = 0;
-                                                num = this.write_data_to_device(1, array, (ushort)array.Length, 0u, b2);
-                                                if (num == 0)
+                                                expand_id = 0;
+                                                result = this.write_data_to_device(1, config_buf, (ushort)config_buf.Length, 0, expand_id);
+                                                if (result == 0)
                                                 {
                                                     this.sound("警告:配置失败!");
                                                     if (!main_form.TS_enable)
@@ -291,7 +291,7 @@ namespace datalogger
                                                 else
                                                 {
                                                     this.listBox_device.Items.Add(this.textBox_barcode.Text + ",OK");
-                                                    num2++;
+                                                    ok_count++;
                                                     try
                                                     {
                                                         File.AppendAllText("record.csv", this.s_all.str + "\r\n", Encoding.Default);
@@ -310,9 +310,8 @@ namespace datalogger
                                                     }
                                                     if (this.checkBox_serial_auto_add.Checked)
                                                     {
-                                                        string text = this.textBox_barcode.Text;
-                                                        int num3 = Convert.ToInt32(text.Substring(2, 7)) + 1;
-                                                        this.textBox_barcode.Text = this.textBox_barcode.Text.Substring(0, 2) + num3.ToString("0000000");
+                                                        int next_serial = Convert.ToInt32(this.textBox_barcode.Text.Substring(2, 7)) + 1;
+                                                        this.textBox_barcode.Text = this.textBox_barcode.Text.Substring(0, 2) + next_serial.ToString("0000000");
                                                     }
                                                     this.sound("通过");
                                                 }
@@ -323,8 +322,8 @@ namespace datalogger
                             }
                         }
                     }
-                    main_form.TS_ok_nums += num2;
-                    main_form.TS_fail_nums += usb.TS_HidHandle_nums - num2;
+                    main_form.TS_ok_nums += ok_count;
+                    main_form.TS_fail_nums += usb.TS_HidHandle_nums - ok_count;
                     if (main_form.TS_fail_nums == 0)
                     {
                         this.button_close.BackColor = Color.Green;
@@ -351,74 +350,63 @@ namespace datalogger
                     }
                 case "UTC-9:30":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(-570.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(-570);
                         break;
                     }
                 case "UTC-3:30":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(-210.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(-210);
                         break;
                     }
                 case "UTC+3:30":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(210.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(210);
                         break;
                     }
                 case "UTC+4:30":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(270.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(270);
                         break;
                     }
                 case "UTC+5:30":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(330.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(330);
                         break;
                     }
                 case "UTC+5:45":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(345.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(345);
                         break;
                     }
                 case "UTC+6:30":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(390.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(390);
                         break;
                     }
                 case "UTC+8:45":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(525.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(525);
                         break;
                     }
                 case "UTC+9:30":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(570.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(570);
                         break;
                     }
                 case "UTC+10:30":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(630.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(630);
                         break;
                     }
                 case "UTC+12:45":
                     {
-                        dateTime = DateTime.UtcNow;
-                        dateTime = dateTime.AddMinutes(765.0);
+                        dateTime = DateTime.UtcNow.AddMinutes(765);
                         break;
                     }
                 default:
                     {
                         int hours = Convert.ToInt16(this.comboBox_time_zone.Text.Substring(3, this.comboBox_time_zone.Text.Length - 3));
-                        dateTime = DateTime.UtcNow.AddHours((double)hours);
+                        dateTime = DateTime.UtcNow.AddHours(hours);
                         break;
                     }
             }
@@ -432,21 +420,20 @@ namespace datalogger
 
         public unsafe int get_config()
         {
-            byte[] array = new byte[65];
-            byte[] array2 = new byte[65];
-            bool flag = false;
-            uint num = 0u;
-            flag = this.usb_class.usb_write_cmd(2, 0, 0u, 192, array, ref num);
+            byte[] send_buf = new byte[65];
+            byte[] read_buf = new byte[65];
+            uint num = 0;
+            bool ok = this.usb_class.usb_write_cmd(2, 0, 0, 192, send_buf, ref num);
             int result;
-            if (!flag)
+            if (!ok)
             {
                 this.msgbox_error_show(this.waring_device_error_read_config_data_str[main_form.worldwide_index], this.error_str[main_form.worldwide_index], this.sure_str[main_form.worldwide_index]);
                 result = 0;
             }
             else
             {
-                flag = this.usb_class.usb_read_data(array2, 65u, ref num, 2000);
-                if (!flag)
+                ok = this.usb_class.usb_read_data(read_buf, 65, ref num, 2000);
+                if (!ok)
                 {
                     this.msgbox_error_show(this.waring_device_error_read_config_data_str[main_form.worldwide_index], this.error_str[main_form.worldwide_index], this.sure_str[main_form.worldwide_index]);
                     result = 0;
@@ -457,11 +444,11 @@ namespace datalogger
                     {
                         for (int i = 0; i < 50; i++)
                         {
-                            ptr[i] = array2[i + 13];
+                            ptr[i] = read_buf[i + 13];
                         }
                     }
-                    flag = this.usb_class.usb_read_data(array2, 65u, ref num, 2000);
-                    if (!flag)
+                    ok = this.usb_class.usb_read_data(read_buf, 65, ref num, 2000);
+                    if (!ok)
                     {
                         this.msgbox_error_show(this.waring_device_error_read_config_data_str[main_form.worldwide_index], this.error_str[main_form.worldwide_index], this.sure_str[main_form.worldwide_index]);
                         result = 0;
@@ -472,11 +459,11 @@ namespace datalogger
                         {
                             for (int i = 0; i < 50; i++)
                             {
-                                ptr[i + 50] = array2[i + 13];
+                                ptr[i + 50] = read_buf[i + 13];
                             }
                         }
-                        flag = this.usb_class.usb_read_data(array2, 65u, ref num, 2000);
-                        if (!flag)
+                        ok = this.usb_class.usb_read_data(read_buf, 65, ref num, 2000);
+                        if (!ok)
                         {
                             this.msgbox_error_show(this.waring_device_error_read_config_data_str[main_form.worldwide_index], this.error_str[main_form.worldwide_index], this.sure_str[main_form.worldwide_index]);
                             result = 0;
@@ -487,11 +474,11 @@ namespace datalogger
                             {
                                 for (int i = 0; i < 50; i++)
                                 {
-                                    ptr[i + 50 + 50] = array2[i + 13];
+                                    ptr[i + 50 + 50] = read_buf[i + 13];
                                 }
                             }
-                            flag = this.usb_class.usb_read_data(array2, 65u, ref num, 2000);
-                            if (!flag)
+                            ok = this.usb_class.usb_read_data(read_buf, 65, ref num, 2000);
+                            if (!ok)
                             {
                                 this.msgbox_error_show(this.waring_device_error_read_config_data_str[main_form.worldwide_index], this.error_str[main_form.worldwide_index], this.sure_str[main_form.worldwide_index]);
                                 result = 0;
@@ -502,7 +489,7 @@ namespace datalogger
                                 {
                                     for (int i = 0; i < 42; i++)
                                     {
-                                        ptr[i + 50 + 50 + 50] = array2[i + 13];
+                                        ptr[i + 50 + 50 + 50] = read_buf[i + 13];
                                     }
                                 }
                                 result = 1;
