@@ -83,7 +83,7 @@ namespace datalogger
                 s_all.str += textBox_barcode.Text + ",";
 
                 usb_class.s_hid_config.eto_msg[0] = (byte)'A';
-                usb_class.s_hid_config.eto_msg[0 + 1] = (byte)'1';
+                usb_class.s_hid_config.eto_msg[1] = (byte)'1';
 
 
                 if (usb.TS_deviceLogo[usb.TS_HidHandle_index] == "Evreno" || usb.TS_deviceLogo[usb.TS_HidHandle_index] == "IXDANIA")
@@ -210,8 +210,7 @@ namespace datalogger
                         break;
                     case "UTC-9:30":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(-570);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(-570);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -225,8 +224,7 @@ namespace datalogger
 
                     case "UTC-3:30":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(-210);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(-210);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -239,8 +237,7 @@ namespace datalogger
 
                     case "UTC+3:30":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(210);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(210);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -253,8 +250,7 @@ namespace datalogger
 
                     case "UTC+4:30":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(270);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(270);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -267,8 +263,7 @@ namespace datalogger
 
                     case "UTC+5:30":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(330);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(330);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -281,8 +276,7 @@ namespace datalogger
 
                     case "UTC+5:45":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(345);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(345);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -295,8 +289,7 @@ namespace datalogger
 
                     case "UTC+6:30":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(390);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(390);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -309,8 +302,7 @@ namespace datalogger
 
                     case "UTC+8:45":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(525);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(525);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -323,8 +315,7 @@ namespace datalogger
 
                     case "UTC+9:30":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(570);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(570);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -337,8 +328,7 @@ namespace datalogger
 
                     case "UTC+10:30":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(630);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(630);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -351,8 +341,7 @@ namespace datalogger
 
                     case "UTC+12:45":
                         {
-                            DateTime dtNow = DateTime.UtcNow;
-                            dtNow = dtNow.AddMinutes(765);
+                            DateTime dtNow = DateTime.UtcNow.AddMinutes(765);
                             s_all.str += "'" + dtNow.ToString() + ",";
                             usb_class.s_hid_config.s_time_set.year = (byte)(dtNow.Year - 2000);
                             usb_class.s_hid_config.s_time_set.month = (byte)dtNow.Month;
@@ -674,12 +663,10 @@ namespace datalogger
                 }
                 if ((checkBox_setLogo.Checked == true) && (textBox_setLogo.TextLength != 0))
                 {
-                    string JpgName;
-                    JpgName = "logo\\" + "\\" + textBox_setLogo.Text + ".jpg";
+                    string JpgName = "logo\\\\" + textBox_setLogo.Text + ".jpg";
                     if (File.Exists(JpgName) == true)
                     {
-                        FileStream fs = null;
-                        using (fs = new FileStream(JpgName, FileMode.Open))
+                        using (FileStream fs = new FileStream(JpgName, FileMode.Open))
                         {
                             //获取
                             s_cusMsg.logo_byte = new byte[fs.Length];
@@ -725,7 +712,7 @@ namespace datalogger
                 usb_class.s_hid_config.image_width = (ushort)s_cusMsg.logo_width;
                 usb_class.s_hid_config.image_height = (ushort)s_cusMsg.logo_height;
                 //set transmitting message
-                byte[] mychar = new byte[255];
+                byte[] message_bytes;
                 usb_class.s_hid_config.msg_csvLen = 0;
                 
                 s_all.message_len = 0;
@@ -749,19 +736,17 @@ namespace datalogger
                 }
                 if (comboBox_reportLan.Text == lan_fr_jm[worldwide_index])
                 {
-                    char[] ch = new char[100];
-                    var ecoding = System.Text.Encoding.GetEncoding("Windows-1252");
-                    mychar = ecoding.GetBytes(textBox_message.Text);
-                    for (i = 0; i < mychar.Length; i++)
+                    var encoding = System.Text.Encoding.GetEncoding("Windows-1252");
+                    message_bytes = encoding.GetBytes(textBox_message.Text);
+                    for (i = 0; i < message_bytes.Length; i++)
                     {
 
 
-                        if (mychar[i] >= 128)
+                        if (message_bytes[i] >= 128)
                         {
                             find = 1;
                             Message_buf[s_all.message_len++] = 0x5c;
-                            string ooo = Convert.ToString(mychar[i], 8);
-                            ch = ooo.ToCharArray();
+                            char[] ch = Convert.ToString(message_bytes[i], 8).ToCharArray();
                             if (ch.Length >= 3)
                             {
                                 Message_buf[s_all.message_len++] = (byte)ch[0];
@@ -783,29 +768,29 @@ namespace datalogger
                         }
                         else
                         {
-                            Message_buf[s_all.message_len++] = (byte)mychar[i];
+                            Message_buf[s_all.message_len++] = message_bytes[i];
                         }
                     }
                     usb_class.s_hid_config.msg_len = s_all.message_len;
                     if (find == 1)
                     {
-                        ecoding = System.Text.Encoding.UTF8;
-                        mychar = ecoding.GetBytes(textBox_message.Text);
-                        for (i = 0; i < mychar.Length; i++)
+                        encoding = System.Text.Encoding.UTF8;
+                        message_bytes = encoding.GetBytes(textBox_message.Text);
+                        for (i = 0; i < message_bytes.Length; i++)
                         {
-                            Message_buf[s_all.message_len++] = (byte)mychar[i];
+                            Message_buf[s_all.message_len++] = message_bytes[i];
                         }
-                        usb_class.s_hid_config.msg_csvLen = (ushort)mychar.Length;
+                        usb_class.s_hid_config.msg_csvLen = (ushort)message_bytes.Length;
                     }
                 }
                 else
                 {
-                    mychar = System.Text.Encoding.Default.GetBytes(textBox_message.Text);      //string.GetBytes是文本到字节数组之间的转换
-                    for (i = 0; i < mychar.Length; i++)
+                    message_bytes = System.Text.Encoding.Default.GetBytes(textBox_message.Text);      //string.GetBytes是文本到字节数组之间的转换
+                    for (i = 0; i < message_bytes.Length; i++)
                     {
-                        Message_buf[s_all.message_len++] = (byte)mychar[i];
+                        Message_buf[s_all.message_len++] = message_bytes[i];
                     }
-                    usb_class.s_hid_config.msg_len = (ushort)mychar.Length;
+                    usb_class.s_hid_config.msg_len = (ushort)message_bytes.Length;
                 }
 
                 string str = textBox_message.Text;
