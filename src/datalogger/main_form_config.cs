@@ -9,7 +9,7 @@ namespace datalogger
 {
     public partial class main_form : Form
     {
-#region mainfrom
+#region main_form
         private void main_form_Load(object sender, EventArgs e)
         {
             version_str = "SS Software V3.10";
@@ -46,7 +46,6 @@ namespace datalogger
                     System.Windows.Forms.Application.Exit();
                 }
             }
-            bool isPc = checkBox_pc.Checked;
             s_all.message_len = 0;
             Message_buf = new byte[255];
             //工作方式控件
@@ -134,7 +133,7 @@ namespace datalogger
             {
                 set_worldwide("en");
             }
-            catch(Exception es)
+            catch(Exception)
             {
 
             }
@@ -775,7 +774,7 @@ namespace datalogger
 
         private void textBox_message_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if(Encoding.Default.GetBytes(textBox_message.Text.ToCharArray()).Length >= 120)
+            if(Encoding.Default.GetBytes(textBox_message.Text).Length >= 120)
             {
                 e.Handled = true;
                 if (e.KeyChar == 8)
@@ -823,18 +822,17 @@ namespace datalogger
                 if (checkBox_hex.Checked == true)
                 {
                     string path = "file\\\\eto.bin";
-                    string sr_str;
-                    string tsn;
-                    byte[] srb;
-                    byte[] sr_buf;
-                    FileStream fs;
+                    string saved_crc;
+                    string crc_str;
+                    byte[] saved_bytes;
+                    byte[] hex_bytes;
                     if (File.Exists(path) == true)
                     {
-                        fs = new FileStream(path, FileMode.Open);
-                        srb = new byte[fs.Length];
-                        fs.Read(srb, 0, (int)fs.Length);
+                        FileStream fs = new FileStream(path, FileMode.Open);
+                        saved_bytes = new byte[fs.Length];
+                        fs.Read(saved_bytes, 0, (int)fs.Length);
                         fs.Close();
-                        sr_str = Encoding.Default.GetString(srb);
+                        saved_crc = Encoding.Default.GetString(saved_bytes);
                     }
                     else
                     {
@@ -847,15 +845,14 @@ namespace datalogger
                         string[] hex_files = Directory.GetFiles(path, "*.hex", SearchOption.AllDirectories);
                         if (hex_files.Length == 1)
                         {
-                            FileStream hf;
-                            hf = new FileStream(hex_files[0], FileMode.Open, FileAccess.Read);
-                            sr_buf = new byte[hf.Length];
-                            hf.Read(sr_buf, 0, (int)hf.Length);
+                            FileStream hf = new FileStream(hex_files[0], FileMode.Open, FileAccess.Read);
+                            hex_bytes = new byte[hf.Length];
+                            hf.Read(hex_bytes, 0, (int)hf.Length);
                             hf.Close();
-                            uint crc = CalculateCRC32(sr_buf);
-                            tsn = crc.ToString();
-                            label_crc.Text = tsn;
-                            if (tsn == sr_str)
+                            uint crc = CalculateCRC32(hex_bytes);
+                            crc_str = crc.ToString();
+                            label_crc.Text = crc_str;
+                            if (crc_str == saved_crc)
                             {
                                 return 0;
                             }
@@ -892,7 +889,6 @@ namespace datalogger
         }
         private void button_write_Click(object sender, EventArgs e)
         {
-            int configSuc = 0;
             TS_zy = true;
             int hexCheckState;   // 0: OK , 1:NO.BIN, 2:NO.HEX,  3:MORE.HEX, 4:CHECK.ERR, 5:TRY.ERR
             hexCheckState = hex_file_check();
@@ -930,13 +926,8 @@ namespace datalogger
             {
                 button_write.Enabled = false;
                 device_config();
-                configSuc = 1;
                 button_write.Enabled = true;
                 button_write.Focus();
-                if (configSuc == 0)
-                {
-                    System.Windows.Forms.MessageBox.Show("无法配置!");
-                }
             }
             TS_zy = false;
         }
@@ -945,10 +936,10 @@ namespace datalogger
         {
             if (checkBox_sound.Checked)
             {
-                using (System.Speech.Synthesis.SpeechSynthesizer target1 = new System.Speech.Synthesis.SpeechSynthesizer())
+                using (System.Speech.Synthesis.SpeechSynthesizer synthesizer = new System.Speech.Synthesis.SpeechSynthesizer())
                 {
-                    target1.SetOutputToDefaultAudioDevice();
-                    target1.Speak(str);
+                    synthesizer.SetOutputToDefaultAudioDevice();
+                    synthesizer.Speak(str);
                 }
             }
         }
