@@ -9,14 +9,12 @@ namespace datalogger
     {
         private void timer_check_Tick(object sender, EventArgs e)//参数检查
         {
-            int i, j, k;
+            int i, j;
             bool stop_flag = false;
             uint time_cycle, time_interval;
             uint count = 0;
-            string cstr;
-            uint  max_upload = 0;
+            uint max_upload = usb.TS_deviceMaxPoints[usb.TS_HidHandle_index];
             double double_h = 0, double_l = 0;
-            max_upload = usb.TS_deviceMaxPoints[usb.TS_HidHandle_index];
             try
             {
                 label_utc.Visible = dateTimePicker_t.Enabled;
@@ -174,8 +172,7 @@ namespace datalogger
                 if (dateTimePicker_t.Enabled == true)
                 {
                     DateTime.Parse(dateTimePicker_t.Text);
-                    cstr = dateTimePicker_t.Text.Substring(0, dateTimePicker_t.Text.Length - 2) + DateTime.Now.Second.ToString("00");
-                    dateTimePicker_t.Text = cstr;
+                    dateTimePicker_t.Text = dateTimePicker_t.Text.Substring(0, dateTimePicker_t.Text.Length - 2) + DateTime.Now.Second.ToString("00");
                 }
                 switch (comboBox_time_zone.Text)
                 {
@@ -217,8 +214,8 @@ namespace datalogger
                         break;
                     default:
                         {
-                            int tmp = Convert.ToInt16(comboBox_time_zone.Text.Substring(3, comboBox_time_zone.Text.Length - 3));
-                            label_utcx.Text = DateTime.UtcNow.AddHours(tmp).ToString("dd/MM/yyyy HH:mm:ss");
+                            int hours = Convert.ToInt16(comboBox_time_zone.Text.Substring(3, comboBox_time_zone.Text.Length - 3));
+                            label_utcx.Text = DateTime.UtcNow.AddHours(hours).ToString("dd/MM/yyyy HH:mm:ss");
                         }
                         break;
                 }
@@ -358,15 +355,13 @@ namespace datalogger
                         comboBox_alarm_delay1.Text = comboBox_alarm_delay1.Text.Substring(0, 4);
                         comboBox_alarm_delay1.Select(comboBox_alarm_delay1.Text.Length, 0);
                     }
-                    i = 0;
                     if (comboBox_alarm_temp1.Text=="")
                     {
                         comboBox_alarm_temp1.BackColor = System.Drawing.Color.Red;
                         notice_set(System.Drawing.Color.Red, waring_alarm_null_str[worldwide_index]);
                         stop_flag = true;
-                        i = 1;
                     }
-                    if (i == 0)
+                    else
                     {
                         comboBox_alarm_temp1.BackColor = System.Drawing.Color.White;
                      
@@ -389,15 +384,13 @@ namespace datalogger
                         comboBox_alarm_delay2.Text = comboBox_alarm_delay2.Text.Substring(0, 4);
                         comboBox_alarm_delay2.Select(comboBox_alarm_delay2.Text.Length, 0);
                     }              
-                    j = 0;
                     if (comboBox_alarm_temp2.Text=="")
                     {
                         comboBox_alarm_temp2.BackColor = System.Drawing.Color.Red;
                         notice_set(System.Drawing.Color.Red, waring_alarm_null_str[worldwide_index]);
                         stop_flag = true;
-                        j = 1;
                     }
-                    if (j == 0)
+                    else
                     {
                         comboBox_alarm_temp2.BackColor = System.Drawing.Color.White;                      
                     }
@@ -419,15 +412,13 @@ namespace datalogger
                         comboBox_alarm_delay3.Text = comboBox_alarm_delay3.Text.Substring(0, 4);
                         comboBox_alarm_delay3.Select(comboBox_alarm_delay3.Text.Length, 0);
                     }
-                    k = 0;
                     if (comboBox_alarm_temp3.Text=="")
                     {
                         comboBox_alarm_temp3.BackColor = System.Drawing.Color.Red;
                         notice_set(System.Drawing.Color.Red, waring_alarm_null_str[worldwide_index]);
                         stop_flag = true;
-                        k = 3;
                     }
-                    if (k == 0)
+                    else
                     {
                         comboBox_alarm_temp3.BackColor = System.Drawing.Color.White;
 
@@ -581,7 +572,7 @@ namespace datalogger
                 }
               
             }
-            catch (Exception r1)
+            catch (Exception)
             {
 
             }
@@ -705,11 +696,11 @@ namespace datalogger
                     pictureBox_no_power.Visible = true;
                     label_hardware_status.Text = "";
                     notice_device_set(System.Drawing.Color.Red, waring_device_no_connect_str[worldwide_index]);                    
-                    toolTip.SetToolTip((Control)roundButtonhardware_check_status, "");
+                    toolTip.SetToolTip(roundButtonhardware_check_status, "");
                     System.Windows.Forms.Application.DoEvents();
                 }
             }
-            catch (Exception r1)
+            catch (Exception)
             {
 
             }
