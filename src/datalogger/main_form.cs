@@ -7,7 +7,6 @@ namespace datalogger
     {
         public void set_worldwide(string yuyan)          //put the English and Russian and Frech words into every tool and label box.
         {
-            string cs;
             if (yuyan == "cn")
             {
                 worldwide_index = 0;
@@ -46,23 +45,19 @@ namespace datalogger
             
 
 
-            //----------------------6-------------------------
             //设备信息：
             label_device_info.Text = label_device_info_jm[worldwide_index];
             label_sn.Text = label_sn_jm[worldwide_index];
             label_temp_type.Text = label_temp_type_jm[worldwide_index];
-            //----------------------5-------------------------
             //启动类型：
             label_start_type.Text = label_start_type_jm[worldwide_index];
-            cs = manual_jm[worldwide_index];
             comboBox_start_mode.Items.Clear();
             comboBox_start_mode.Items.Add(manual_jm[worldwide_index]);      //THe thing inside the combobox that you clicked. Manual, delay, temperature.
-            comboBox_start_mode.Text = cs;
+            comboBox_start_mode.Text = manual_jm[worldwide_index];
             label_start_mode.Text = label_start_mode_jm[worldwide_index]; 
-            cs = delay_jm[worldwide_index];
             comboBox_start_type.Items.Clear();      //chonlai :refreash THe inside things in the comboBox_start_type 
             comboBox_start_type.Items.Add(delay_jm[worldwide_index]);
-            comboBox_start_type.Text = cs;
+            comboBox_start_type.Text = delay_jm[worldwide_index];
             label_start_delay.Text = label_start_delay_jm[worldwide_index];
 
 
@@ -71,7 +66,6 @@ namespace datalogger
             comboBox_start_delay_unit.Items.Add(hour_jm[worldwide_index]);
             comboBox_start_delay_unit.Items.Add(day_jm[worldwide_index]);
             comboBox_start_delay_unit.Text = min_jm[worldwide_index];
-            //----------------------4-------------------------
             label_start_time.Text = label_start_time_jm[worldwide_index];
             //---------------------temoerature
 
@@ -82,10 +76,9 @@ namespace datalogger
             comboBox_temp_start.Items.Add(temp_start_between_jm[worldwide_index]);
             comboBox_temp_start.Items.Add(temp_start_above_jm[worldwide_index]);
             comboBox_temp_start.Text = temp_start_below_jm[worldwide_index];
-            //------------------------3----------times
+            //------------------------times
             label_time_zone.Text = label_time_zone_jm[worldwide_index];
             label_log_interval.Text = label_log_interval_jm[worldwide_index];
-            //------------------------2------
             comboBox_interval_unit.Items.Clear();
             comboBox_interval_unit.Items.Add(min_jm[worldwide_index]);
             comboBox_interval_unit.Items.Add(hour_jm[worldwide_index]);
@@ -99,7 +92,6 @@ namespace datalogger
             comboBox_cycle_unit.Items.Add(hour_jm[worldwide_index]);
             comboBox_cycle_unit.Items.Add(day_jm[worldwide_index]);
             comboBox_cycle_unit.Text = day_jm[worldwide_index];
-            //------------------------1-----------
             label_points1.Text = label_points1_jm[worldwide_index];
             label_trip_info.Text = label_trip_info_jm[worldwide_index];
             label_trip_max_char_nums.Text = label_trip_max_char_nums_jm[worldwide_index];
@@ -183,14 +175,14 @@ namespace datalogger
 
             button_getDeviceConfigMsg.Text = button_read_jm[worldwide_index];
 
-            int index = comboBox_reportLan.Items.Count;
-            int index2 = comboBox_reportLan.SelectedIndex;
+            int item_count = comboBox_reportLan.Items.Count;
+            int selected_index = comboBox_reportLan.SelectedIndex;
             comboBox_reportLan.Items.Clear();
             comboBox_reportLan.Items.Add(lan_en_jm[worldwide_index]);
-            if (index > 1) comboBox_reportLan.Items.Add(lan_fr_jm[worldwide_index]);
+            if (item_count > 1) comboBox_reportLan.Items.Add(lan_fr_jm[worldwide_index]);
             try
             {
-                comboBox_reportLan.SelectedIndex = index2;
+                comboBox_reportLan.SelectedIndex = selected_index;
             }
             catch (Exception)
             {
@@ -215,7 +207,7 @@ namespace datalogger
             label_new_notice.Text = "";
             notice_device_msg = "";
         }
-        //----------------------------------menu---7------------------------------
+        //----------------------------------menu------------------------------
         private void 中文ToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             System.IO.File.WriteAllText(@"lang.bin", "cn");
@@ -502,7 +494,7 @@ namespace datalogger
  
         private void checkBox_no_change_CheckedChanged(object sender, EventArgs e)   // no change is checking or changing.
         {
-            bool flag2;
+            bool enable;
 
             if (checkBox_no_change.Checked == true)     //if it is checked, serial is not enabled.
             {
@@ -561,46 +553,46 @@ namespace datalogger
                 checkBox_alarm_enable1.Enabled = false;
                 checkBox_alarm_enable2.Enabled = false;
                 checkBox_alarm_enable3.Enabled = false;
-                flag2 = false;
+                enable = false;
             }
             else
             {
                 checkBox_alarm_enable1.Enabled = true;
                 checkBox_alarm_enable2.Enabled = true;
                 checkBox_alarm_enable3.Enabled = true;
-                flag2 = checkBox_alarm_enable1.Checked;
+                enable = checkBox_alarm_enable1.Checked;
             }
 
-            comboBox_alarm_type1.Enabled = flag2;
-            comboBox_alarm_delay1.Enabled = flag2;
-            comboBox_alarm_delay_unit1.Enabled = flag2;
-            label_alarm_temp_c_f1.Enabled = flag2;
-            comboBox_alarm_temp1.Enabled = flag2;
-            flag2 = !checkBox_no_change.Checked && checkBox_alarm_enable2.Checked;
-            comboBox_alarm_type2.Enabled = flag2;
-            comboBox_alarm_delay2.Enabled = flag2;
-            comboBox_alarm_delay_unit2.Enabled = flag2;
-            label_alarm_temp_c_f2.Enabled = flag2;
-            comboBox_alarm_temp2.Enabled = flag2;
-            flag2 = !checkBox_no_change.Checked && checkBox_alarm_enable3.Checked;
-            comboBox_alarm_type3.Enabled = flag2;
-            comboBox_alarm_delay3.Enabled = flag2;
-            comboBox_alarm_delay_unit3.Enabled = flag2;
-            label_alarm_temp_c_f3.Enabled = flag2;
-            comboBox_alarm_temp3.Enabled = flag2;
-            flag2 = !checkBox_no_change.Checked && checkBox_alarm_enable1.Checked;
-            label_temp_alarm_type1.Enabled = flag2;
-            label_temp_alarm_delay1.Enabled = flag2;
-            label_temp_alarm_low.Enabled = flag2;
-            label_temp_alarm_high.Enabled = flag2;
-            label_alarm_high_c_f.Enabled = flag2;
-            comboBox_alarm_high.Enabled = flag2;
+            comboBox_alarm_type1.Enabled = enable;
+            comboBox_alarm_delay1.Enabled = enable;
+            comboBox_alarm_delay_unit1.Enabled = enable;
+            label_alarm_temp_c_f1.Enabled = enable;
+            comboBox_alarm_temp1.Enabled = enable;
+            enable = !checkBox_no_change.Checked && checkBox_alarm_enable2.Checked;
+            comboBox_alarm_type2.Enabled = enable;
+            comboBox_alarm_delay2.Enabled = enable;
+            comboBox_alarm_delay_unit2.Enabled = enable;
+            label_alarm_temp_c_f2.Enabled = enable;
+            comboBox_alarm_temp2.Enabled = enable;
+            enable = !checkBox_no_change.Checked && checkBox_alarm_enable3.Checked;
+            comboBox_alarm_type3.Enabled = enable;
+            comboBox_alarm_delay3.Enabled = enable;
+            comboBox_alarm_delay_unit3.Enabled = enable;
+            label_alarm_temp_c_f3.Enabled = enable;
+            comboBox_alarm_temp3.Enabled = enable;
+            enable = !checkBox_no_change.Checked && checkBox_alarm_enable1.Checked;
+            label_temp_alarm_type1.Enabled = enable;
+            label_temp_alarm_delay1.Enabled = enable;
+            label_temp_alarm_low.Enabled = enable;
+            label_temp_alarm_high.Enabled = enable;
+            label_alarm_high_c_f.Enabled = enable;
+            comboBox_alarm_high.Enabled = enable;
 
             //temperature-humidity config
             if (checkBox_no_change.Checked)
             {
                 checkBox_alarm_enable_hum.Enabled = false;
-                flag2 = false;
+                enable = false;
             }
             else
             {
@@ -615,33 +607,33 @@ namespace datalogger
                 catch (Exception) { }
 
 
-                flag2 = checkBox_alarm_enable_hum.Checked;
+                enable = checkBox_alarm_enable_hum.Checked;
             }
 
-            comboBox_alarm_type_hum.Enabled = flag2;
-            comboBox_alarm_delay_hum.Enabled = flag2;
-            comboBox_alarm_delay_unit_hum.Enabled = flag2;
-            comboBox_alarm_high_hum.Enabled = flag2;
-            comboBox_alarm_low_hum.Enabled = flag2;
-            label_hum_alarm_type.Enabled = flag2;
-            label_hum_alarm_delay.Enabled = flag2;
-            label_hum_alarm_low.Enabled = flag2;
-            label_hum_alarm_high.Enabled = flag2;
-            label_alarm_high_c_f_hum.Enabled = flag2;
-            label_alarm_low_c_f_hum.Enabled = flag2;
+            comboBox_alarm_type_hum.Enabled = enable;
+            comboBox_alarm_delay_hum.Enabled = enable;
+            comboBox_alarm_delay_unit_hum.Enabled = enable;
+            comboBox_alarm_high_hum.Enabled = enable;
+            comboBox_alarm_low_hum.Enabled = enable;
+            label_hum_alarm_type.Enabled = enable;
+            label_hum_alarm_delay.Enabled = enable;
+            label_hum_alarm_low.Enabled = enable;
+            label_hum_alarm_high.Enabled = enable;
+            label_alarm_high_c_f_hum.Enabled = enable;
+            label_alarm_low_c_f_hum.Enabled = enable;
 
             if (checkBox_no_change.Checked)
             {
-                flag2 = false;
-                label_manual_stop.Enabled = flag2;
-                checkBox_manual_stop_enable.Enabled = flag2;
-                label_restart.Enabled = flag2;
-                checkBox_restart_enable.Enabled = flag2;
-                label_auto_config.Enabled = flag2;
-                checkBox_auto_config.Enabled = flag2;
-                label_open_detect.Enabled = flag2;
-                label_usbNoStop.Enabled = flag2;
-                checkBox_usbNoStop.Enabled = flag2;
+                enable = false;
+                label_manual_stop.Enabled = enable;
+                checkBox_manual_stop_enable.Enabled = enable;
+                label_restart.Enabled = enable;
+                checkBox_restart_enable.Enabled = enable;
+                label_auto_config.Enabled = enable;
+                checkBox_auto_config.Enabled = enable;
+                label_open_detect.Enabled = enable;
+                label_usbNoStop.Enabled = enable;
+                checkBox_usbNoStop.Enabled = enable;
             }
             else
             {
@@ -797,7 +789,7 @@ namespace datalogger
             scan_code_gun_flag = false;
         }
 
-        //=========================N? CO2 setting===========================
+        //=========================N2 CO2 setting===========================
         private void textBox_n2_adjust_KeyPress(object sender, KeyPressEventArgs e)
         {
             e.Handled = true;
