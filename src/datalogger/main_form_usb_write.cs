@@ -7,9 +7,8 @@ namespace datalogger {
 
         public int write_data_to_device(byte cmd, byte[] buf_fp, ushort left_len_fp, UInt32 addr_fp, byte expand_id) {
             int i, n;
-            int j = 0;
             UInt16 PacketLen, lastBlockSize;
-            bool brt;
+            bool ok;
             UInt32 num = 0;
             int BlockCount;
             byte[] SendBuf = new byte[65];
@@ -23,29 +22,27 @@ namespace datalogger {
                   
                 for(i = 0; i < BlockCount; ++i) {
                     for(n = 0; n < 50; ++n) {
-                        
-                        j = n+ i*50;                        
-                        SendBuf[n] = buf_fp[j];
+                        SendBuf[n] = buf_fp[n + i * 50];
                     }
                     if(cmd == 1 && 0 == lastBlockSize && i+1 == BlockCount) {
                         expand_id = 1;
                     }
-                    brt = usb_class.usb_write_cmd(cmd, expand_id, addr_fp, PacketLen, SendBuf, ref num);
+                    ok = usb_class.usb_write_cmd(cmd, expand_id, addr_fp, PacketLen, SendBuf, ref num);
                     addr_fp += PacketLen; 
-                    if(brt == true) {
+                    if(ok == true) {
 
                         if(cmd == 16 && 0 == expand_id) {
-                            brt = usb_class.usb_read_data(ReadBuf, 65, ref num, 15000);
+                            ok = usb_class.usb_read_data(ReadBuf, 65, ref num, 15000);
                             
                         }
                         else {
                             if(expand_id == 20) {
                                 return 0;
                             }
-                            brt = usb_class.usb_read_data(ReadBuf, 65, ref num, 2000);
+                            ok = usb_class.usb_read_data(ReadBuf, 65, ref num, 2000);
                         }
                         
-                        if(brt == true) {
+                        if(ok == true) {
                             usb_class.s_hid_read.error_code = 0;
                             unsafe {
                                 fixed(byte* read_ptr = usb_class.s_hid_read.buf) {
@@ -76,30 +73,28 @@ namespace datalogger {
 
                 if(0 != lastBlockSize) {
                     for(n = 0; n < lastBlockSize; ++n) {
-                        
-                        j = n + BlockCount*50;
-                        SendBuf[n] = buf_fp[j];
+                        SendBuf[n] = buf_fp[n + BlockCount * 50];
                     }
                     PacketLen = lastBlockSize;
                     if(cmd == 1) {
                         expand_id = 1;
                     }
-                    brt = usb_class.usb_write_cmd(cmd, expand_id, addr_fp, PacketLen, SendBuf, ref num);
+                    ok = usb_class.usb_write_cmd(cmd, expand_id, addr_fp, PacketLen, SendBuf, ref num);
                     
-                    if(brt == true) {
+                    if(ok == true) {
                         if(cmd == 16 && 0 == expand_id) {
-                            brt = usb_class.usb_read_data(ReadBuf, 65, ref num, 3000);
+                            ok = usb_class.usb_read_data(ReadBuf, 65, ref num, 3000);
                            
                         }
                         else {
                             if(expand_id == 20) {
                                 return 0;
                             }
-                            brt = usb_class.usb_read_data(ReadBuf, 65, ref num, 500);
+                            ok = usb_class.usb_read_data(ReadBuf, 65, ref num, 500);
                             
                         }
                         
-                        if(brt == true) {
+                        if(ok == true) {
                             usb_class.s_hid_read.error_code = 0;
                             unsafe {
                                 fixed(byte* read_ptr = usb_class.s_hid_read.buf) {
