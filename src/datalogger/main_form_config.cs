@@ -167,7 +167,7 @@ namespace datalogger
 
         private void main_form_FormClosed(object sender, FormClosedEventArgs e)
         {
-            usb_class.Dispost();
+            usb_class.Dispose();
         }
         #endregion
 #region config

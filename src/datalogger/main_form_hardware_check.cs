@@ -607,7 +607,7 @@ namespace datalogger
                 label_hardware_status.Text += "E" + usb_class.s_hid_read.error.ToString();
                 /* 生产日期附加 + 电池类型附加 */
                 label_hardware_status.Text += "FD" + usb_class.s_hid_read.factory_year.ToString() + "#" + usb_class.s_hid_read.factory_month.ToString() + "#" + usb_class.s_hid_read.factory_day.ToString() 
-                                              + "BM"+ usb_class.s_hid_read.battery_mpdel.ToString();
+                                              + "BM"+ usb_class.s_hid_read.battery_model.ToString();
                 /* PDF生成情况 */
                 label_hardware_status.Text += "PF" + usb_class.s_hid_read.pdf_is_ok.ToString();
                 /* 设备标记 */

@@ -16,7 +16,7 @@ namespace datalogger
         public static string[] TS_deviceDeviceType = strs(), TS_deviceEn = strs(), TS_deviceCn = strs(), TS_deviceBatType = strs(), TS_deviceLogo = strs();
         public static ushort[] TS_deviceMaxPoints = new ushort[max];
         public static byte[] TS_deviceSingleUse = new byte[max];
-        // battery_mpdel 与 logo 编号对应的名称
+        // battery_model 与 logo 编号对应的名称
         static readonly string[] bat_names = { "ER14250", "ER14250H", "CR2032", "LR03", "2*ER14250H" };
         static readonly string[] logo_names = { "", "Evreno", "IXDANIA", "ZallaVan-ZALVIZA", "Seldenix" };
         static UsbDevice[] devs = new UsbDevice[max];
@@ -93,7 +93,7 @@ namespace datalogger
             [FieldOffset(48)] public byte factory_year;
             [FieldOffset(49)] public byte factory_month;
             [FieldOffset(50)] public byte factory_day;
-            [FieldOffset(51)] public byte battery_mpdel;
+            [FieldOffset(51)] public byte battery_model;
             [FieldOffset(52)] public byte pdf_is_ok;
             [FieldOffset(53)] public byte single_use;
             [FieldOffset(54)] public ushort max_points;
@@ -103,7 +103,7 @@ namespace datalogger
         // 打开所有记录仪, 读取硬件信息填表, 第一个为当前; 返回个数
         public int usb_connect()
         {
-            Dispost();
+            Dispose();
             byte[] r = new byte[65];
             uint num = 0;
             foreach (UsbRegistry reg in UsbDevice.AllDevices)
@@ -128,7 +128,7 @@ namespace datalogger
                 TS_deviceDeviceType[n] = "" + (char)h.serial_number[0] + (char)h.serial_number[1];
                 TS_deviceMaxPoints[n] = h.max_points;
                 TS_deviceSingleUse[n] = h.single_use;
-                TS_deviceBatType[n] = h.battery_mpdel < bat_names.Length ? bat_names[h.battery_mpdel] : "";
+                TS_deviceBatType[n] = h.battery_model < bat_names.Length ? bat_names[h.battery_model] : "";
                 TS_deviceLogo[n] = h.logo < logo_names.Length ? logo_names[h.logo] : "";
                 TS_deviceEn[n] = h.single_use == 1 ? "Temp(Single-use)" : "Temp(Multi-use)";
                 TS_deviceCn[n] = h.single_use == 1 ? "温度(单次性使用)" : "温度(多次性使用)";
@@ -163,7 +163,7 @@ namespace datalogger
             return ok;
         }
 
-        public void Dispost()
+        public void Dispose()
         {
             for (int i = 0; i < TS_HidHandle_nums; i++) devs[i].Close();
             Array.Clear(a_TS_HidHandle, 0, max);
