@@ -215,8 +215,8 @@ namespace datalogger
                                             }
                                             else
                                             {
-                                                this.s_all.str = this.s_all.str + usb.TS_deviceEn[usb.TS_HidHandle_index] + "," + this.label_hardware_status.Text + ",";
-                                                this.s_all.str = this.s_all.str + this.textBox_barcode.Text + "," + this.temp_vol_tmp + result.ToString() + ",";
+                                                this.s_all.str += usb.TS_deviceEn[usb.TS_HidHandle_index] + "," + this.label_hardware_status.Text + ",";
+                                                this.s_all.str += this.textBox_barcode.Text + "," + this.temp_vol_tmp + result.ToString() + ",";
                                                 this.temp_vol_tmp = "";
                                                 expand_id = 1;
                                                 if (this.checkBox_setLogo.Checked && this.s_cusMsg.logo_len != 0)
@@ -236,7 +236,7 @@ namespace datalogger
                                                     }
                                                     else
                                                     {
-                                                        this.s_all.str = this.s_all.str + "Logo:" + this.textBox_setLogo.Text + ",Len:" + this.s_cusMsg.logo_len.ToString();
+                                                        this.s_all.str += "Logo:" + this.textBox_setLogo.Text + ",Len:" + this.s_cusMsg.logo_len.ToString();
                                                     }
                                                 }
                                                 if (this.textBox_message.Text.Length != 0)
