@@ -473,7 +473,7 @@ namespace datalogger
                 battery_vol = usb_class.s_hid_read.vol;
 
                 /* 0602 记录电压温度数据 */
-                temp_vol_tmp = Convert.ToString(Convert.ToDouble(usb_class.s_hid_read.vol) / 100.0) + "," + Convert.ToString(Convert.ToDouble(temp_tmp) / 10.0) + 
+                temp_vol_tmp = Convert.ToString(usb_class.s_hid_read.vol / 100.0) + "," + Convert.ToString(temp_tmp / 10.0) + 
                                                 "," + textBox_device_temp_low.Text + "," + textBox_device_temp_high.Text + ",";
 
 
